@@ -21,7 +21,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.FrequencyRange.Interna
 
             // Low edge in hertz; NaN is the default so the value reads as empty before any fetch,
             // and the range is left unbounded.
-            var factory = AttributeFactory.CreateDoubleAttribute(
+            measurementResults.Add(AttributeFactory.CreateDoubleAttribute(
                 AttributeAccess.ReadOnly,
                 UpdateBehavior.ConfigurationIfAutoCommitElseCommit,
                 11546633,
@@ -40,12 +40,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.FrequencyRange.Interna
                 unitsChecker: new DefaultMetricUnitsChecker(Units.Hertz),
                 rangeChecker: new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
                 formatter: new FrequencyFormatter(),
-                noValueComparisons: true);
-
-            measurementResults.Add(factory);
+                noValueComparisons: true));
 
             // High edge in hertz, set up the same way as the low edge.
-            factory = AttributeFactory.CreateDoubleAttribute(
+            measurementResults.Add(AttributeFactory.CreateDoubleAttribute(
                 AttributeAccess.ReadOnly,
                 UpdateBehavior.ConfigurationIfAutoCommitElseCommit,
                 11546632,
@@ -64,9 +62,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.FrequencyRange.Interna
                 unitsChecker: new DefaultMetricUnitsChecker(Units.Hertz),
                 rangeChecker: new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
                 formatter: new FrequencyFormatter(),
-                noValueComparisons: true);
-
-            measurementResults.Add(factory);
+                noValueComparisons: true));
 
             return measurementResults;
         }
