@@ -131,8 +131,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.FrequencyRange.Interna
 
         public override IEnumerable<IDriverAttribute> CreateResults()
         {
-            var measurementResults = MeasurementResults.CreateMeasurementResults();
-            return measurementResults;
+            return MeasurementResults.CreateMeasurementResults();
         }
 
         public override IMeasurementResultsFormatter CreateResultsFormatter()

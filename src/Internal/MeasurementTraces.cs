@@ -18,7 +18,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.FrequencyRange.Interna
         {
             // The selector and IQ-rate tags must be present in modeAttributes for the lookups to
             // find them.
-            var frequencyRangeTrace = new List<ITrace>()
+            return new List<ITrace>()
             {
                 TraceFactory.CreateFrequencyRangeTrace(
                     CreateSpectrumAttribute(),
@@ -32,8 +32,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.FrequencyRange.Interna
                     TraceLabel,
                     ConfigurationLexicon.FrequencyRangeTrace)
             };
-
-            return frequencyRangeTrace;
         }
 
         /// <summary>
@@ -72,7 +70,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.FrequencyRange.Interna
         private static IEnumerable<IDriverAttribute> CreateAttributesDeterminingTraceAvailability(
             IEnumerable<IDriverAttribute> modeAttributes)
         {
-            var attributes = new List<IDriverAttribute>()
+            return new List<IDriverAttribute>()
             {
                 AttributeUtility.GetAttributeFromTag(
                     modeAttributes,
@@ -81,8 +79,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.FrequencyRange.Interna
                     modeAttributes,
                     MeasurementTraceEnabledTag),
             };
-
-            return attributes;
         }
 
         private static readonly string TraceLabel = NationalInstruments.InstrumentFramework.RFSigAn.Resources.Strings.TraceLabel;
