@@ -28,7 +28,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.FrequencyRange.Interna
             Dictionary<string, IDriverAttribute> attributeDictionary,
             Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary)
         {
-            ViewModelAttributeListCreatorDelegate view = () =>
+            ViewModelAttributeListCreatorDelegate viewModelAttributeListCreator = () =>
             {
                 var viewModelAttributes = new List<IViewModelAttribute>();
                 viewModelAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateGroupViewModelAttributes(
@@ -43,7 +43,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.FrequencyRange.Interna
                 InstrumentPanelsTierTwoListItemFactory.CreateInstrumentPanelsTierTwoListItem(
                         Resources.Strings.FrequencyRange,
                         Measurement.MeasurementName,
-                        view),
+                        viewModelAttributeListCreator),
             };
         }
 
